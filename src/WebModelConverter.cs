@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using System.Linq.Expressions;
+using Hope.Common.Protocol;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+public static class WebModelConverter
+{
+     /// <summary>
+     /// A null reply or a missing data member gives a new T rather than null.
+     /// </summary>
+     public static T ConvertToSingle<T>(string str)where T: new()
+    {
+        var data = JsonConvert.DeserializeObject<SingleJsonData<T>>(str);
+        if (data == null)
+        {
+            return new T();
+        }
+
+        if (data.data == null)
+        {
+            return new T();
+        }
+        return data.data.attributes;
+    }
+
+     /// <summary>
+     /// Each item's attributes are returned in the order they appear in the reply.
+     /// </summary>
+     public static List<T> ConvertToList<T>(string str)
+     {
+         var data = JsonConvert.DeserializeObject<ListJsonData<T>>(str);
+         List<T> t = new List<T>();
+         foreach (var item in data.data)
+         {
+             t.Add(item.attributes);
+         }
+         return t;
+     }
+
+
+}

@@ -1,0 +1,33 @@
+using Hope.Common.Code;
+using Hope.Common.DataDef;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+using Peppermint.DataBinding;
+
+/// <summary>
+/// View model for the bloodline screen, with no bound data yet, so its bindings show nothing.
+/// </summary>
+public class 修真_血脉进化视图 : BaseViewModel<修真_血脉进化视图>
+{
+	private void OnEnable()
+	{
+	}
+
+	private void OnDisable()
+	{
+	}
+
+	protected override void OnStart()
+	{
+	}
+
+	public override void OnShowStart()
+	{
+	}
+
+	public void OnHide()
+	{
+	}
+}
