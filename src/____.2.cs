@@ -380,6 +380,7 @@ public partial class 赏金三国战斗视图 : BaseViewModel<赏金三国战斗
                 case BattleClientBehaviorTypeCode.倒地动作:
                     break;
                 case BattleClientBehaviorTypeCode.离场动作:
+                    解析离场行为(record);
                     break;
                 case BattleClientBehaviorTypeCode.复位动作:
                     break;

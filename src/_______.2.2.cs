@@ -1,8 +1,5 @@
 using Hope.Common.Code;
-using Hope.Common.DataDef;
-using TMPro;
 using UnityEngine;
-using UnityEngine.UI;
 using DG.Tweening;
 using Peppermint.DataBinding;
 

@@ -1,16 +1,13 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Doozy.Runtime.Reactor;
 using Doozy.Runtime.Signals;
-using Doozy.Runtime.UIManager.Animators;
 using ExitGames.Client.Photon;
 using MongoDB.Bson;
 using Peppermint.DataBinding;
 using Hope.Common.Code;
 using Hope.Common.Protocol;
 using UnityEngine;
-using UnityEngine.Serialization;
 
 /// <summary>
 /// The vault list is filled only from server events; the buttons only send requests and never edit

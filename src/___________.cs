@@ -1,9 +1,6 @@
 using Hope.Common.Code;
-using Hope.Common.DataDef;
-using TMPro;
 using UnityEngine;
 using Peppermint.DataBinding;
-using UnityEngine.UI;
 
 /// <summary>
 /// Top bar view model. Demo values are set at start, and on each show it asks the server for role
