@@ -100,14 +100,30 @@ namespace DG.Tweening
             Playing.Add(tween);
         }
 
-        /// <summary>Plays the tweens on the player loop, as DOTween's own component does in Unity.</summary>
+        /// <summary>
+        /// Plays the tweens on the player loop, as DOTween's own component does in Unity. A tween that
+        /// fails, as one whose target is destroyed, is killed and the others play on.
+        /// </summary>
         private class Runner : MonoBehaviour
         {
             private void Update()
             {
-                foreach (var tween in Playing.ToList().Where(t => t.Update(Time.deltaTime)))
+                foreach (var tween in Playing.ToList().Where(Ends))
                 {
                     Playing.Remove(tween);
+                }
+            }
+
+            private static bool Ends(Tween tween)
+            {
+                try
+                {
+                    return tween.Update(Time.deltaTime);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogFormat("DOTween: a tween failed and is killed: {0}", e.Message);
+                    return true;
                 }
             }
         }
