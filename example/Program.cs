@@ -124,8 +124,8 @@ Console.WriteLine("top messages left: " + 顶部冒泡消息视图.消息列表.
 Console.WriteLine("operations the server received:");
 foreach (var operation in server.Operations)
 {
-    var arguments = operation.Parameters.Where(p => p.Key != (byte)ParameterCode.SubCode).Select(p => p.Value);
-    Console.WriteLine($"  {(OperationEventCode)(short)operation.Parameters[(byte)ParameterCode.SubCode]}({string.Join(", ", arguments)})");
+    var arguments = operation.Where(p => p.Key != (byte)ParameterCode.SubCode).Select(p => p.Value);
+    Console.WriteLine($"  {(OperationEventCode)(short)operation[(byte)ParameterCode.SubCode]}({string.Join(", ", arguments)})");
 }
 
 static T View<T>() where T : MonoBehaviour => new GameObject(typeof(T).Name, typeof(T)).GetComponent<T>();

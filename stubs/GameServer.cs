@@ -13,7 +13,8 @@ namespace Stubs
 
         public GameServer(string address) => Listening[address] = this;
 
-        public List<OperationRequest> Operations { get; } = new List<OperationRequest>();
+        /// <summary>Each operation's parameters.</summary>
+        public List<Dictionary<byte, object>> Operations { get; } = new List<Dictionary<byte, object>>();
 
         public void SendEvent(EventData eventData) => _client.Deliver(eventData);
 
@@ -21,6 +22,6 @@ namespace Stubs
 
         internal void Accept(PhotonPeer client) => _client = client;
 
-        internal void Receive(OperationRequest request) => Operations.Add(request);
+        internal void Receive(Dictionary<byte, object> operation) => Operations.Add(operation);
     }
 }

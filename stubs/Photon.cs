@@ -13,12 +13,6 @@ namespace ExitGames.Client.Photon
         public Dictionary<byte, object> Parameters = new Dictionary<byte, object>();
     }
 
-    public class OperationRequest
-    {
-        public byte OperationCode;
-        public Dictionary<byte, object> Parameters;
-    }
-
     public class PhotonPeer
     {
         private readonly Action<EventData> _onEvent;
@@ -34,8 +28,7 @@ namespace ExitGames.Client.Photon
             return _server != null;
         }
 
-        public void SendOperation(byte operationCode, Dictionary<byte, object> parameters) =>
-            _server.Receive(new OperationRequest { OperationCode = operationCode, Parameters = parameters });
+        public void SendOperation(Dictionary<byte, object> parameters) => _server.Receive(parameters);
 
         internal void Deliver(EventData eventData) => _onEvent(eventData);
     }

@@ -31,7 +31,7 @@ public abstract class Scene : IDisposable
 
     /// <summary>The operations the server received, as "code(arg, arg)".</summary>
     protected List<string> Operations => _server.Operations.Select(o =>
-        $"{(OperationEventCode)(short)o.Parameters[(byte)ParameterCode.SubCode]}({string.Join(", ", o.Parameters.Where(p => p.Key != (byte)ParameterCode.SubCode).Select(p => p.Value))})").ToList();
+        $"{(OperationEventCode)(short)o[(byte)ParameterCode.SubCode]}({string.Join(", ", o.Where(p => p.Key != (byte)ParameterCode.SubCode).Select(p => p.Value))})").ToList();
 
     public void Dispose()
     {

@@ -10,9 +10,6 @@ namespace Hope.Common.Code
     /// </summary>
     public static class NetworkFactory
     {
-        /// <summary>The Photon operation that carries every OperationEventCode, under ParameterCode.SubCode.</summary>
-        private const byte SubOperation = 0;
-
         private static readonly Dictionary<EventCode, Action<EventData>> EventListeners = new Dictionary<EventCode, Action<EventData>>();
         private static readonly Dictionary<SubEventCode, Action<EventData>> SubEventListeners = new Dictionary<SubEventCode, Action<EventData>>();
         private static PhotonPeer _peer;
@@ -24,7 +21,7 @@ namespace Hope.Common.Code
             return _peer.Connect(serverAddress);
         }
 
-        /// <summary>Sends one operation: the code, and the args in order under the keys 0, 1, 2….</summary>
+        /// <summary>Sends one operation: the code under ParameterCode.SubCode, the args in order under the keys 0, 1, 2….</summary>
         public static void SendOperationEvent(OperationEventCode code, params object[] args)
         {
             var parameters = new Dictionary<byte, object> { [(byte)ParameterCode.SubCode] = (short)code };
@@ -33,7 +30,7 @@ namespace Hope.Common.Code
                 parameters[(byte)i] = args[i];
             }
 
-            _peer.SendOperation(SubOperation, parameters);
+            _peer.SendOperation(parameters);
         }
 
         public static void AddEventListener(EventCode code, Action<EventData> listener) => Add(EventListeners, code, listener);
