@@ -306,7 +306,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Calls the Unity message that the component's class, or a class under it, declares.</summary>
+        /// <summary>Calls the Unity message that the component's class, or the nearest class it derives from, declares.</summary>
         internal static void Send(MonoBehaviour behaviour, string message)
         {
             for (var type = behaviour.GetType(); type != typeof(MonoBehaviour); type = type.BaseType)
