@@ -25,12 +25,17 @@ public static class WebModelConverter
     }
 
      /// <summary>
-     /// Each item's attributes are returned in the order they appear in the reply.
+     /// Each item's attributes are returned in the order they appear in the reply. A null reply or a
+     /// missing data member gives an empty list.
      /// </summary>
      public static List<T> ConvertToList<T>(string str)
      {
          var data = JsonConvert.DeserializeObject<ListJsonData<T>>(str);
          List<T> t = new List<T>();
+         if (data == null || data.data == null)
+         {
+             return t;
+         }
          foreach (var item in data.data)
          {
              t.Add(item.attributes);

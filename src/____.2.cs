@@ -692,6 +692,10 @@ public partial class 赏金三国战斗视图 : BaseViewModel<赏金三国战斗
         }
 
         var myVm = GetVm(myInfo.Id);
+        if (myVm == null)
+        {
+            return;
+        }
 
         if (GameUtils.TryReadDic(dic, (byte)ParameterCode.EffectType, out EffectTypeCode effect))
         {
@@ -716,7 +720,7 @@ public partial class 赏金三国战斗视图 : BaseViewModel<赏金三国战斗
                     var targetVm = GetVm(id);
 
                     var effectName = (effect).ToString();
-                    if (isVisible)
+                    if (targetVm != null && isVisible)
                     {
                         LightningManager.CallLightning(effectName, myVm.CenterRectTransform.transform.position,
                             targetVm.CenterRectTransform.transform.position);

@@ -213,13 +213,13 @@ public class BattleViewTests : Scene
     }
 
     [Fact]
-    public void Hp_of_a_unit_with_no_slot_is_still_tracked_in_its_snapshot()
+    public void A_unit_with_no_slot_still_tracks_hp_and_its_group_effect_does_not_stop_the_replay()
     {
         Start(Unit(B_F_1, 100));
         _view.VmList.Remove(Slot(B_F_1));
-        Video(true, Record(null, B_F_1, BattleParameterCode.Hp, 40));
+        Video(true, Record(群体特效, B_F_1, ParameterCode.EffectType, (byte)2), Record(null, B_F_1, BattleParameterCode.Hp, 40));
 
-        PlayerLoop.Frame();
+        Frames(2, () => 0);
         Assert.Equal(40, _view.Snapshots.Single().Hp);
         Assert.DoesNotContain("number", Log);
     }

@@ -76,10 +76,12 @@ public class ComponentTests : Scene
     }
 
     [Fact]
-    public void ConvertToList_gives_every_items_attributes_in_order()
+    public void ConvertToList_gives_every_items_attributes_in_order_and_an_empty_list_for_a_null_reply_or_missing_data()
     {
         var rewards = WebModelConverter.ConvertToList<Reward>("{\"data\":[{\"attributes\":{\"name\":\"灵石\"}},{\"attributes\":{\"name\":\"木头\"}}]}");
         Assert.Equal(new[] { "灵石", "木头" }, rewards.Select(r => r.name));
+        Assert.Empty(WebModelConverter.ConvertToList<Reward>("null"));
+        Assert.Empty(WebModelConverter.ConvertToList<Reward>("{}"));
     }
 
     public class Reward
