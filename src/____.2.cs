@@ -96,7 +96,7 @@ public partial class 赏金三国战斗视图 : BaseViewModel<赏金三国战斗
     public override void OnShowStart()
     {
         isVisible = true;
-        NetworkFactory.SendOperationEvent((OperationEventCode)(short)OperationEventCode.获取洪荒战斗准备信息);
+        NetworkFactory.SendOperationEvent(OperationEventCode.获取洪荒战斗准备信息);
     }
     public void OnHide()
     {
@@ -253,28 +253,27 @@ public partial class 赏金三国战斗视图 : BaseViewModel<赏金三国战斗
     /// </summary>
     private void 点击签到按钮()
     {
-        NetworkFactory.SendOperationEvent(OperationEventCode.洪荒_签到, new object[] { MasterId });
+        NetworkFactory.SendOperationEvent(OperationEventCode.洪荒_签到, MasterId);
     }       
     private void 点击广告按钮()
     {
-        NetworkFactory.SendOperationEvent(OperationEventCode.洪荒_广告,
-            new object[] { MasterId });
+        NetworkFactory.SendOperationEvent(OperationEventCode.洪荒_广告, MasterId);
     }
     /// <summary>
     /// The stop button sends the continuous-battle dice operation with the current MasterId.
     /// </summary>
     private void 点击开停止战斗按钮()
     {
-        NetworkFactory.SendOperationEvent(OperationEventCode.洪荒_连续战斗掷骰子, new object[] { MasterId });
+        NetworkFactory.SendOperationEvent(OperationEventCode.洪荒_连续战斗掷骰子, MasterId);
     }
     private void 点击开始战斗按钮()
     {
-        NetworkFactory.SendOperationEvent(OperationEventCode.洪荒_创建战斗, new object[] { MasterId });
+        NetworkFactory.SendOperationEvent(OperationEventCode.洪荒_创建战斗, MasterId);
 
     }  
     private void 点击扫荡按钮()
     {
-        NetworkFactory.SendOperationEvent(OperationEventCode.洪荒_扫荡副本, new object[] { MasterId });
+        NetworkFactory.SendOperationEvent(OperationEventCode.洪荒_扫荡副本, MasterId);
         
     }
     /// <summary>
@@ -409,7 +408,7 @@ public partial class 赏金三国战斗视图 : BaseViewModel<赏金三国战斗
     {
         if (!TryGetOwner(dic, out var owner))
         {
-            Debug.LogFormat($"未找到owner");
+            Debug.LogFormat("未找到owner");
             return;
         }
 
@@ -465,7 +464,7 @@ public partial class 赏金三国战斗视图 : BaseViewModel<赏金三国战斗
             if (GameUtils.TryReadDic(dic, (byte)ParameterCode.ShowType, out BattleShowTypeCode youQingType))
             {
                 // The show type name is shown only when it is neither the normal attack nor zero.
-                if (youQingType != BattleShowTypeCode.普攻 && (byte)youQingType != (byte)0)
+                if (youQingType != BattleShowTypeCode.普攻 && (byte)youQingType != 0)
                 {
                     if (isVisible)
                     {
@@ -494,7 +493,7 @@ public partial class 赏金三国战斗视图 : BaseViewModel<赏金三国战斗
     {
         if (!TryGetOwner(dic, out var owner))
         {
-            Debug.LogFormat($"未找到owner");
+            Debug.LogFormat("未找到owner");
             return;
         }
 
@@ -542,14 +541,13 @@ public partial class 赏金三国战斗视图 : BaseViewModel<赏金三国战斗
             return;
         }
 
-        var gameObject = myVm.RectTransform.gameObject;
         DOTween.Sequence()
             .AppendInterval(0.2f)
-            .Append(gameObject.transform.DOShakePosition(0.2f, 10f));
+            .Append(myVm.RectTransform.transform.DOShakePosition(0.2f, 10f));
 
         if (GameUtils.TryReadDic(dic, (byte)ParameterCode.ShowType, out BattleShowTypeCode youQingType))
         {
-            if (youQingType != BattleShowTypeCode.普攻 && (byte)youQingType != (byte)0)
+            if (youQingType != BattleShowTypeCode.普攻 && (byte)youQingType != 0)
             {
                 if (isVisible)
                 {
@@ -578,7 +576,7 @@ public partial class 赏金三国战斗视图 : BaseViewModel<赏金三国战斗
         {
             myVm.Hp = newHp;
             // The bar is a ratio, for example 30 / 120 = 0.25.
-            myVm.HpBar = (float) myVm.Hp / (float) myVm.HpMax;
+            myVm.HpBar = (float)myVm.Hp / myVm.HpMax;
         }
     }
 
@@ -642,13 +640,13 @@ public partial class 赏金三国战斗视图 : BaseViewModel<赏金三国战斗
     {
         if (!TryGetOwner(dic, out var owner))
         {
-            Debug.LogFormat($"未找到owner");
+            Debug.LogFormat("未找到owner");
             return;
         }
 
         if (!TryGetTarget(dic, out var target))
         {
-            Debug.LogFormat($"目标丢失了");
+            Debug.LogFormat("目标丢失了");
             return;
         }
 
@@ -687,7 +685,7 @@ public partial class 赏金三国战斗视图 : BaseViewModel<赏金三国战斗
         Debug.LogFormat("群体特效");
         if (!TryGetOwner(dic, out var myInfo))
         {
-            Debug.LogFormat($"未找到owner");
+            Debug.LogFormat("未找到owner");
             return;
         }
 
@@ -719,10 +717,9 @@ public partial class 赏金三国战斗视图 : BaseViewModel<赏金三国战斗
                 {
                     var targetVm = GetVm(id);
 
-                    var effectName = (effect).ToString();
                     if (targetVm != null && isVisible)
                     {
-                        LightningManager.CallLightning(effectName, myVm.CenterRectTransform.transform.position,
+                        LightningManager.CallLightning(effect.ToString(), myVm.CenterRectTransform.transform.position,
                             targetVm.CenterRectTransform.transform.position);
                     }
                 }
@@ -821,7 +818,7 @@ public partial class 赏金三国战斗视图 : BaseViewModel<赏金三国战斗
                 myVm.Hp = snapshot.Hp;
                 myVm.HpMax = snapshot.HpMax;
                 myVm.Level = snapshot.Level;
-                myVm.HpBar = (float)myVm.Hp / (float)myVm.HpMax;
+                myVm.HpBar = (float)myVm.Hp / myVm.HpMax;
                 // The sprite name is the ModelTypeId enum name, so sprite assets must use those
                 // names.
                 myVm.Sprite = ((ModelTypeId)snapshot.ModelTypeId).ToString();
