@@ -112,14 +112,14 @@ public partial class 赏金三国战斗视图 : BaseViewModel<赏金三国战斗
         GameUtils.TryReadDic(response.Parameters, (byte)ParameterCode.Name, out string name);
         GameUtils.TryReadDic(response.Parameters, (byte)ParameterCode.提示信息, out string msg);
         GameUtils.TryReadDic(response.Parameters, (byte)ParameterCode.Level, out int level);
-        GameUtils.TryReadDic(response.Parameters, (byte)ParameterCode.连续战斗中, out bool IsEnable);
+        GameUtils.TryReadDic(response.Parameters, (byte)ParameterCode.连续战斗中, out bool isContinuous);
          GameUtils.TryReadDic(response.Parameters, (byte)ParameterCode.挑战中, out bool 挑战);
         this.挑战 = 挑战;
         MasterId = masterId;
         怪物名字 = name;
         怪物等级 = level;
         副本名字 = msg;
-        连续战斗中 = IsEnable;
+        连续战斗中 = isContinuous;
         Debug.LogFormat("MasterIdMasterIdMasterIdMasterIdMasterId=" + MasterId);
     }
     public short MasterId;
@@ -229,7 +229,7 @@ public partial class 赏金三国战斗视图 : BaseViewModel<赏金三国战斗
     protected override void OnStart()
     {
         开始战斗按钮 = new DelegateCommand(点击开始战斗按钮);
-        停止战斗按钮 = new DelegateCommand(点击开停止战斗按钮);
+        停止战斗按钮 = new DelegateCommand(点击停止战斗按钮);
         广告按钮 = new DelegateCommand(点击广告按钮);
         签到按钮 = new DelegateCommand(点击签到按钮);
         扫荡按钮 = new DelegateCommand(点击扫荡按钮);
@@ -262,7 +262,7 @@ public partial class 赏金三国战斗视图 : BaseViewModel<赏金三国战斗
     /// <summary>
     /// The stop button sends the continuous-battle dice operation with the current MasterId.
     /// </summary>
-    private void 点击开停止战斗按钮()
+    private void 点击停止战斗按钮()
     {
         NetworkFactory.SendOperationEvent(OperationEventCode.洪荒_连续战斗掷骰子, MasterId);
     }
@@ -461,14 +461,14 @@ public partial class 赏金三国战斗视图 : BaseViewModel<赏金三国战斗
                 return;
             }
 
-            if (GameUtils.TryReadDic(dic, (byte)ParameterCode.ShowType, out BattleShowTypeCode youQingType))
+            if (GameUtils.TryReadDic(dic, (byte)ParameterCode.ShowType, out BattleShowTypeCode showType))
             {
                 // The show type name is shown only when it is neither the normal attack nor zero.
-                if (youQingType != BattleShowTypeCode.普攻 && (byte)youQingType != 0)
+                if (showType != BattleShowTypeCode.普攻 && (byte)showType != 0)
                 {
                     if (isVisible)
                     {
-                        DamageNumberManager.Show("特殊攻击", myVm.RectTransform.transform, youQingType.ToString());
+                        DamageNumberManager.Show("特殊攻击", myVm.RectTransform.transform, showType.ToString());
                     }
                 }
             }
@@ -545,13 +545,13 @@ public partial class 赏金三国战斗视图 : BaseViewModel<赏金三国战斗
             .AppendInterval(0.2f)
             .Append(myVm.RectTransform.transform.DOShakePosition(0.2f, 10f));
 
-        if (GameUtils.TryReadDic(dic, (byte)ParameterCode.ShowType, out BattleShowTypeCode youQingType))
+        if (GameUtils.TryReadDic(dic, (byte)ParameterCode.ShowType, out BattleShowTypeCode showType))
         {
-            if (youQingType != BattleShowTypeCode.普攻 && (byte)youQingType != 0)
+            if (showType != BattleShowTypeCode.普攻 && (byte)showType != 0)
             {
                 if (isVisible)
                 {
-                    DamageNumberManager.Show("特殊攻击", myVm.CenterRectTransform.transform, youQingType.ToString());
+                    DamageNumberManager.Show("特殊攻击", myVm.CenterRectTransform.transform, showType.ToString());
                 }
             }
         }
