@@ -33,12 +33,12 @@ public class 主神_底部按钮组视图 : BaseViewModel<主神_底部按钮组
     private void On主神宝库_添加物资(EventData response)
     {
         GameUtils.TryReadDic(response.Parameters,(byte)1,out ObjectId itemId);
-        GameUtils.TryReadDic(response.Parameters,(byte)2,out SmartAdTypeCode subCode);
+        GameUtils.TryReadDic(response.Parameters,(byte)2,out SmartAdTypeCode itemType);
         GameUtils.TryReadDic(response.Parameters,(byte)3,out QualityTypeCode quality);
         var vm = new ItemViewModel()
         {
             Id = itemId,
-            名字 = subCode.ToString(),
+            名字 = itemType.ToString(),
             品质 = quality
         };
         vm.按钮 = new DelegateCommand(()=>点击物品(vm));
@@ -50,10 +50,10 @@ public class 主神_底部按钮组视图 : BaseViewModel<主神_底部按钮组
     {
         GameUtils.TryReadDic(response.Parameters,(byte)1,out ObjectId id);
         // An id that is not in the list is ignored.
-        var d =物品列表.FirstOrDefault(p=>p.Id==id);
-        if (d != null)
+        var item =物品列表.FirstOrDefault(p=>p.Id==id);
+        if (item != null)
         {
-            物品列表.Remove(d);
+            物品列表.Remove(item);
         }
     }
 
@@ -71,22 +71,22 @@ public class 主神_底部按钮组视图 : BaseViewModel<主神_底部按钮组
     private void On主神宝库_请求列表(EventData response)
     {
         GameUtils.TryReadDic(response.Parameters,(byte)1,out IList valueList);
-        GameUtils.TryReadDic(response.Parameters,(byte)2,out int sorageLevel);
+        GameUtils.TryReadDic(response.Parameters,(byte)2,out int storageLevel);
         // Clearing first makes each list reply replace the contents rather than add to them.
         物品列表.Clear();
         foreach (Dictionary<byte, object> valuePair in valueList)
         {
             GameUtils.TryReadDic(valuePair,(byte)1,out ObjectId itemId);
-            GameUtils.TryReadDic(valuePair,(byte)2,out SmartAdTypeCode subCode);
+            GameUtils.TryReadDic(valuePair,(byte)2,out SmartAdTypeCode itemType);
             GameUtils.TryReadDic(valuePair,(byte)3,out QualityTypeCode quality);
             Debug.LogFormat("主神宝库,{0},{1}",itemId,quality);
-            var vm = new ItemViewModel() { Id = itemId, 名字 = subCode.ToString(),品质 = quality };
+            var vm = new ItemViewModel() { Id = itemId, 名字 = itemType.ToString(),品质 = quality };
             // The lambda captures this vm, so each button reports its own item's Id.
             vm.按钮 = new DelegateCommand(()=>点击物品(vm));
             物品列表.Add(vm);
         }
 
-        空间等级 =  sorageLevel;
+        空间等级 =  storageLevel;
     }
 
     /// <summary>
