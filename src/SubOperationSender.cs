@@ -42,8 +42,8 @@ public class SubOperationSender : MonoBehaviour
     private void OnButtonClick()
     {
         // Code must match an OperationEventCode member name exactly, or this throws.
-        var t = (OperationEventCode)Enum.Parse(typeof(OperationEventCode), Code);
-        Debug.LogFormat("send sub operation {0}", t);
-        NetworkFactory.SendOperationEvent(t);
+        var operation = (OperationEventCode)Enum.Parse(typeof(OperationEventCode), Code);
+        Debug.LogFormat("send sub operation {0}", operation);
+        NetworkFactory.SendOperationEvent(operation);
     }
 }

@@ -31,16 +31,16 @@ public static class WebModelConverter
      public static List<T> ConvertToList<T>(string str)
      {
          var data = JsonConvert.DeserializeObject<ListJsonData<T>>(str);
-         List<T> t = new List<T>();
+         List<T> items = new List<T>();
          if (data == null || data.data == null)
          {
-             return t;
+             return items;
          }
          foreach (var item in data.data)
          {
-             t.Add(item.attributes);
+             items.Add(item.attributes);
          }
-         return t;
+         return items;
      }
 
 
