@@ -683,13 +683,13 @@ public partial class 赏金三国战斗视图 : BaseViewModel<赏金三国战斗
     private void 解析群体特效(Dictionary<byte, object> dic)
     {
         Debug.LogFormat("群体特效");
-        if (!TryGetOwner(dic, out var myInfo))
+        if (!TryGetOwner(dic, out var owner))
         {
             Debug.LogFormat("未找到owner");
             return;
         }
 
-        var myVm = GetVm(myInfo.Id);
+        var myVm = GetVm(owner.Id);
         if (myVm == null)
         {
             return;
